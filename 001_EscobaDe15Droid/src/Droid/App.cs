@@ -1,0 +1,61 @@
+using System;
+using System.Collections.Generic;
+using Android.App;
+using Android.Content;
+using Android.OS;
+using Android.Runtime;
+using Android.Views;
+using Android.Widget;
+using Java.IO;
+
+namespace EscobaDe15.Droid
+{
+    public class App
+    {
+        public static Android.Content.Res.AssetManager AM { get; private set; }
+
+        public static void Initialize(Android.Content.Context ctx, Android.Content.Res.AssetManager assets)
+        {
+            AM = assets;
+            SoundHelper.Initialize(ctx);
+            CargarJuego(ctx);
+        }
+
+        private static void CargarJuego(Android.Content.Context ctx)
+        {
+            try
+            {
+                List<JuegosCartas.Clases.GameSetting> cfgList = new List<JuegosCartas.Clases.GameSetting>();
+                cfgList.Add(new JuegosCartas.Clases.GameSetting(JuegosCartas.Clases.AvailableSettings.Sonido, "Sonidos", "true", typeof(bool), true));
+                cfgList.Add(new JuegosCartas.Clases.GameSetting(JuegosCartas.Clases.AvailableSettings.Puntaje, "Puntaje (TU-EL)", "0-0", typeof(string), false));
+                cfgList.Add(new JuegosCartas.Clases.GameSetting(JuegosCartas.Clases.AvailableSettings.NombreJugador, "", "Tu", typeof(string), false));
+                Settings = new SettingsManager(cfgList, ctx);
+                SoundHelper.Settings = Settings;
+
+                //Comojugar
+                System.IO.Stream reglas = AM.Open("reglascortas.txt");
+                string ReglasString = new System.IO.StreamReader(reglas, System.Text.Encoding.UTF8).ReadToEnd();
+                var ReglasCortasArray = ReglasString.Split('\r');
+                ComoJugar.ReglasCortas = new List<string>() { ReglasCortasArray[0], ReglasCortasArray[1], ReglasCortasArray[2] };
+
+                //Reglamento
+                System.IO.Stream reglamento = AM.Open("reglamento.txt");
+                string ReglamentoString = new System.IO.StreamReader(reglamento, System.Text.Encoding.UTF8).ReadToEnd();
+                var ReglamentoArray = ReglamentoString.Split('\r');
+                Reglamento.Reglas = new Dictionary<string, string>();
+
+                foreach (string regla in ReglamentoArray)
+                {
+                    string[] item = regla.Replace("\n", "").Split(';');
+                    Reglamento.Reglas.Add(item[0], item[1]);
+                }
+            }
+            catch (Exception ex)
+            {
+                ex.ToString();
+            }
+        }
+
+        public static JuegosCartas.Clases.ISettingsManager Settings = null;
+    }
+}

@@ -1,0 +1,7 @@
+using System;
+
+namespace JuegosCartas.Clases
+{
+    [AttributeUsage(AttributeTargets.Property)]
+    public class CustomProperty : Attribute { }
+}

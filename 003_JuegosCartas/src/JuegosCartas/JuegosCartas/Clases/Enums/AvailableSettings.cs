@@ -1,0 +1,10 @@
+namespace JuegosCartas.Clases
+{
+    public enum AvailableSettings
+    {
+        MusicOn,
+        Record,
+        Idioma,
+        JugadorMano
+    }
+}

@@ -1,0 +1,9 @@
+namespace JuegosCartas.Clases
+{
+    public enum GanadorJuego
+    {
+        Ninguno,
+        El,
+        Tu
+    }
+}

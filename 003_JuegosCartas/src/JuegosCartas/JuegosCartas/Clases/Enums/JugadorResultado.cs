@@ -1,0 +1,8 @@
+namespace JuegosCartas.Clases
+{
+    public enum JugadorResultado
+    {
+        Tu,
+        El
+    }
+}

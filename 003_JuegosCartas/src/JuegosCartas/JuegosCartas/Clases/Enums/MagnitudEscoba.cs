@@ -1,0 +1,11 @@
+namespace JuegosCartas.Clases
+{
+    public enum MagnitudEscoba
+    {
+        Cero,
+        Una,
+        Dos,
+        Tres,
+        Mas
+    }
+}

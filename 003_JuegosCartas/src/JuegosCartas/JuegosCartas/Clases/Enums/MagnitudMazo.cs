@@ -1,0 +1,10 @@
+namespace JuegosCartas.Clases
+{
+    public enum MagnitudMazo
+    {
+        Nada,
+        Poco,
+        Algo,
+        Mucho
+    }
+}

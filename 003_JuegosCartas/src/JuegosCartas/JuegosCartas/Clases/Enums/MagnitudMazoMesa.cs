@@ -1,0 +1,11 @@
+namespace JuegosCartas.Clases
+{
+    public enum MagnitudMazoMesa
+    {
+        Nada,
+        Poco,
+        Algo,
+        Mucho,
+        Todo
+    }
+}

@@ -1,0 +1,11 @@
+namespace JuegosCartas.Clases
+{
+    public enum Palo
+    {
+        Comodin,
+        Espada,
+        Basto,
+        Oro,
+        Copa
+    }
+}

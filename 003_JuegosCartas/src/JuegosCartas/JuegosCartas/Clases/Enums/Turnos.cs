@@ -1,0 +1,8 @@
+namespace JuegosCartas.Clases
+{
+    public enum Turnos
+    {
+        TeToca,
+        Esperando
+    }
+}

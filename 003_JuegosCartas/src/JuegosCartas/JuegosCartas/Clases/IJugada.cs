@@ -1,0 +1,7 @@
+namespace JuegosCartas.Clases
+{
+    public abstract class IJugada
+    {
+        public abstract string Nombre { get; }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace JuegosCartas.Controles
+{
+    public interface IBoton
+    {
+        event EventHandler Click;
+    }
+}

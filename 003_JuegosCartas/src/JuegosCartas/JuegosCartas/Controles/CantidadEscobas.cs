@@ -1,0 +1,9 @@
+using System;
+
+namespace JuegosCartas.Controles
+{
+    public interface ICantidadEscobas
+    {
+        void SetCantidad(Int32 Cantidad);
+    }
+}

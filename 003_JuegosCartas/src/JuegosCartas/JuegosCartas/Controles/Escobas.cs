@@ -1,0 +1,9 @@
+using JuegosCartas.Clases;
+
+namespace JuegosCartas.Controles
+{
+    public interface IEscobas
+    {
+        MagnitudEscoba Magnitud { set; }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace JuegosCartas.Controles
+{
+    public interface IPopOutAviso
+    {
+        void ShowMessage(string Text, string Title, Action Continue);
+    }
+}

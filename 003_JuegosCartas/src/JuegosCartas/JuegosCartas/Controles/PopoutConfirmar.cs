@@ -1,0 +1,9 @@
+using System;
+
+namespace JuegosCartas.Controles
+{
+    public interface IPopoutConfirmar
+    {
+        void ShowConfirmation(string Text, string Title, Action Positive, Action Negative);
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace JuegosCartas.Controles
+{
+    public interface IText
+    {
+        String Text { set; }
+        Boolean Visible { set; }
+    }
+}
