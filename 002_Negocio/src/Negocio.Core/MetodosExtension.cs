@@ -9,15 +9,15 @@ namespace EscobaDe15.Negocio
             switch (cantidad)
             {
                 case 0:
-                    return MagnitudEscoba.Ninguno;
+                    return MagnitudEscoba.Cero;
                 case 1:
-                    return MagnitudEscoba.Uno;
+                    return MagnitudEscoba.Una;
                 case 2:
                     return MagnitudEscoba.Dos;
                 case 3:
                     return MagnitudEscoba.Tres;
                 default:
-                    return MagnitudEscoba.CuatroOMas;
+                    return MagnitudEscoba.Mas;
             }
         }
 
@@ -25,39 +25,39 @@ namespace EscobaDe15.Negocio
         {
             if (cantidad == 0)
             {
-                return MagnitudMazoMesa.Ninguna;
+                return MagnitudMazoMesa.Nada;
             }
             if (cantidad >= 1 && cantidad <= 7)
             {
-                return MagnitudMazoMesa.FaltanTres;
+                return MagnitudMazoMesa.Poco;
             }
             if (cantidad > 7 && cantidad <= 17)
             {
-                return MagnitudMazoMesa.FaltanDos;
+                return MagnitudMazoMesa.Algo;
             }
             if (cantidad > 17 && cantidad <= 27)
             {
-                return MagnitudMazoMesa.FaltanUna;
+                return MagnitudMazoMesa.Mucho;
             }
 
-            return MagnitudMazoMesa.Todas;
+            return MagnitudMazoMesa.Todo;
         }
 
         public static MagnitudMazo ToMagnitudMazo(this int cantidad)
         {
             if (cantidad == 0)
             {
-                return MagnitudMazo.Ninguna;
+                return MagnitudMazo.Nada;
             }
             if (cantidad >= 1 && cantidad <= 10)
             {
-                return MagnitudMazo.Muchas;
+                return MagnitudMazo.Poco;
             }
             if (cantidad > 10 && cantidad <= 17)
             {
-                return MagnitudMazo.Suficientes;
+                return MagnitudMazo.Algo;
             }
-            return MagnitudMazo.Pocas;
+            return MagnitudMazo.Mucho;
         }
     }
 }

@@ -7,7 +7,7 @@ namespace EscobaDe15.Negocio.Core
     {
         public Carta CartaMano { get; private set; }
 
-        public abstract string Nombre { get; }
+        public abstract override string Nombre { get; }
 
         protected JugadaEscoba(Carta CartaMano)
         {

@@ -4,7 +4,7 @@ namespace EscobaDe15.Negocio.Core
 {
     public class MazoEscoba : Mazo
     {
-        public MazoEscoba() : base(Mazo.ModoMazo.Espaniol)
+        public MazoEscoba() : base(Mazo.ModoMazo.CuarentaCartas)
         {
             Cartas.RemoverPorNumero(10);
             Cartas.Add(DiezBasto);

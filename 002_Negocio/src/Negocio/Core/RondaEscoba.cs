@@ -60,9 +60,9 @@ namespace EscobaDe15.Negocio.Core
         /// </summary>
         internal void IniciarRonda()
         {
-            Partida.Jugador1.CartasMano.AddRange(this.Mazo.RepartirCartas(3, esMesa: false));
-            Partida.Jugador2.CartasMano.AddRange(this.Mazo.RepartirCartas(3, esMesa: false));
-            CartasMesa.AddRange(this.Mazo.RepartirCartas(4, esMesa: true));
+            Partida.Jugador1.CartasMano.AddRange(this.Mazo.RepartirCartas(3, ValidarQueNoSumen15: false));
+            Partida.Jugador2.CartasMano.AddRange(this.Mazo.RepartirCartas(3, ValidarQueNoSumen15: false));
+            CartasMesa.AddRange(this.Mazo.RepartirCartas(4, ValidarQueNoSumen15: true));
             JugadorActual = Partida.JugadorMano;
             UltimoEnLevantar = null;
 
@@ -216,8 +216,8 @@ namespace EscobaDe15.Negocio.Core
             if (this.Mazo.CartasRestantes < 6)
                 numeroCartas--;
 
-            Partida.Jugador1.CartasMano.AddRange(this.Mazo.RepartirCartas(numeroCartas, esMesa: false));
-            Partida.Jugador2.CartasMano.AddRange(this.Mazo.RepartirCartas(numeroCartas, esMesa: false));
+            Partida.Jugador1.CartasMano.AddRange(this.Mazo.RepartirCartas(numeroCartas, ValidarQueNoSumen15: false));
+            Partida.Jugador2.CartasMano.AddRange(this.Mazo.RepartirCartas(numeroCartas, ValidarQueNoSumen15: false));
             JugadorActual = Partida.JugadorMano;
 
             Estado = Estados.Jugando;

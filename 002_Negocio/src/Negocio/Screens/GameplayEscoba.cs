@@ -106,7 +106,7 @@ namespace EscobaDe15.Negocio.Screens
 
             if (settings != null)
             {
-                string puntos = settings.GetSetting(AvailableSettings.Puntos);
+                string puntos = settings.GetSetting(AvailableSettings.Record);
                 juego.Partida.Anotador.FromString(puntos);
 
                 string jugadorMano = settings.GetSetting(AvailableSettings.JugadorMano);
@@ -147,12 +147,12 @@ namespace EscobaDe15.Negocio.Screens
             {
                 if (juego.Partida.Estado == Core.PartidaEscoba.Estados.PartidaTerminada)
                 {
-                    settings.SetSetting(AvailableSettings.Puntos, new Anotador().ToString());
+                    settings.SetSetting(AvailableSettings.Record, new Anotador().ToString());
                     settings.SetSetting(AvailableSettings.JugadorMano, "Tu");
                 }
                 else
                 {
-					settings.SetSetting(AvailableSettings.Puntos, (juego.Partida.Anotador).ToString());
+					settings.SetSetting(AvailableSettings.Record, (juego.Partida.Anotador).ToString());
 					settings.SetSetting(AvailableSettings.JugadorMano, juego.Partida.JugadorMano == juego.Partida.Jugador1 ? "Tu" : "El");
                 }
             }
@@ -163,7 +163,7 @@ namespace EscobaDe15.Negocio.Screens
             if (Juego.Partida.Estado != Core.PartidaEscoba.Estados.PartidaTerminada)
             {
                 CartasMano.SetCartas(Juego.Partida.Jugador1.CartasMano);
-                Turno.TurnoActual = Juego.EsTurnoDelJugadorHumano() ? Turnos.Abajo : Turnos.Arriba;
+                Turno.TurnoActual = Juego.EsTurnoDelJugadorHumano() ? Turnos.TeToca : Turnos.Esperando;
 
                 CantidadEscobasOponente.SetCantidad(Juego.Partida.Jugador2.EscobasEnRonda);
                 CantidadEscobasUsuario.SetCantidad(Juego.Partida.Jugador1.EscobasEnRonda);
@@ -181,7 +181,7 @@ namespace EscobaDe15.Negocio.Screens
 
                 CartasMesa.SetCartas(Juego.Partida.Ronda.CartasMesa);
 
-                JugadaAutomatica();
+                Continuar();
             }
             else
             {
@@ -214,7 +214,7 @@ namespace EscobaDe15.Negocio.Screens
 
                 Core.JugadaEscobaLevantar jugada = new Core.JugadaEscobaLevantar(cartaMano, cartasMesa);
 
-                    PopoutConfirmacion.ConfirmarJugada(CartasMesa.CartasSeleccionadas.ToEnumCartas(), cartaMano.ToEnumCarta(), () =>
+                    PopoutConfirmacion.ConfirmarJugada(CartasMesa.CartasSeleccionadas.ToEnumCartas(), cartaMano.ToEnumCartas(), () =>
                     {
                         if (jugada.JugadaValida())
                         {
@@ -357,6 +357,26 @@ namespace EscobaDe15.Negocio.Screens
                     Continuar();
                 });
             });
+        }
+
+        private void Continuar()
+        {
+            switch (Juego.Partida.Ronda.Estado)
+            {
+                case Core.RondaEscoba.Estados.Repartiendo:
+                    Juego.RepartirMano();
+                    RefrezcarInterfaz();
+                    break;
+                case Core.RondaEscoba.Estados.MazoTerminado:
+                    MostrarCartasRestantesConDemora();
+                    break;
+                case Core.RondaEscoba.Estados.Terminada:
+                    Screen.NavigateResultado();
+                    break;
+                default:
+                    JugadaAutomatica();
+                    break;
+            }
         }
     }
 }

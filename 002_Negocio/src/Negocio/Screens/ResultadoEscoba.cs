@@ -39,102 +39,102 @@ namespace EscobaDe15.Negocio.Screens
 		/// <returns><c>True</c> Si gana el jugador. <c>False</c> Si gana la IA. <c>null</c> Si no gana ninguno.</returns>
 		public bool? MostrarResultado()
         {
-            control.CargarValor(CampoResultado.Siete, JugadorResultado.Jugador, res.CantidadSietesJugador2);
-            control.CargarValor(CampoResultado.Oro, JugadorResultado.Jugador, res.CantidadOrosJugador2);
-            control.CargarValor(CampoResultado.Carta, JugadorResultado.Jugador, res.CantidadCartasJugador2);
-            control.CargarValor(CampoResultado.Escoba, JugadorResultado.Jugador, res.CantidadEscobasJugador2);
+            control.CargarValor(CampoResultado.CantidadSietes, JugadorResultado.El, res.CantidadSietesJugador2);
+            control.CargarValor(CampoResultado.CantidadOros, JugadorResultado.El, res.CantidadOrosJugador2);
+            control.CargarValor(CampoResultado.CantidadCartas, JugadorResultado.El, res.CantidadCartasJugador2);
+            control.CargarValor(CampoResultado.Escobas, JugadorResultado.El, res.CantidadEscobasJugador2);
 
-            control.CargarValor(CampoResultado.Siete, JugadorResultado.Usuario, res.CantidadSietesJugador1);
-            control.CargarValor(CampoResultado.Oro, JugadorResultado.Usuario, res.CantidadOrosJugador1);
-            control.CargarValor(CampoResultado.Carta, JugadorResultado.Usuario, res.CantidadCartasJugador1);
-            control.CargarValor(CampoResultado.Escoba, JugadorResultado.Usuario, res.CantidadEscobasJugador1);
+            control.CargarValor(CampoResultado.CantidadSietes, JugadorResultado.Tu, res.CantidadSietesJugador1);
+            control.CargarValor(CampoResultado.CantidadOros, JugadorResultado.Tu, res.CantidadOrosJugador1);
+            control.CargarValor(CampoResultado.CantidadCartas, JugadorResultado.Tu, res.CantidadCartasJugador1);
+            control.CargarValor(CampoResultado.Escobas, JugadorResultado.Tu, res.CantidadEscobasJugador1);
 
             if (res.SieteDeVeloJugador1)
             {
-                control.CargarValor(CampoResultado.SieteVelo, JugadorResultado.Usuario, 1);
-                control.CargarValor(CampoResultado.SieteVelo, JugadorResultado.Jugador, 0);
+                control.CargarValor(CampoResultado.SieteDeOro, JugadorResultado.Tu, 1);
+                control.CargarValor(CampoResultado.SieteDeOro, JugadorResultado.El, 0);
             }
             else
             {
-				control.CargarValor(CampoResultado.SieteVelo, JugadorResultado.Jugador, 1);
-				control.CargarValor(CampoResultado.SieteVelo, JugadorResultado.Usuario, 0);
+				control.CargarValor(CampoResultado.SieteDeOro, JugadorResultado.El, 1);
+				control.CargarValor(CampoResultado.SieteDeOro, JugadorResultado.Tu, 0);
             }
             if (res.GanaSetentaJugador1 != null)
             {
                 if (res.GanaSetentaJugador1 == true)
                 {
-                    control.CargarValor(CampoResultado.Setenta, JugadorResultado.Jugador, 0);
-                    control.CargarValor(CampoResultado.Setenta, JugadorResultado.Usuario, 1);
+                    control.CargarValor(CampoResultado.Setenta, JugadorResultado.El, 0);
+                    control.CargarValor(CampoResultado.Setenta, JugadorResultado.Tu, 1);
                 }
                 else
                 {
-                    control.CargarValor(CampoResultado.Setenta, JugadorResultado.Jugador, 1);
-                    control.CargarValor(CampoResultado.Setenta, JugadorResultado.Usuario, 0);
+                    control.CargarValor(CampoResultado.Setenta, JugadorResultado.El, 1);
+                    control.CargarValor(CampoResultado.Setenta, JugadorResultado.Tu, 0);
                 }
             }
             else
             {
-				control.CargarValor(CampoResultado.Setenta, JugadorResultado.Jugador, 0);
-				control.CargarValor(CampoResultado.Setenta, JugadorResultado.Usuario, 0);
+				control.CargarValor(CampoResultado.Setenta, JugadorResultado.El, 0);
+				control.CargarValor(CampoResultado.Setenta, JugadorResultado.Tu, 0);
             }
 
             if (res.GanaOrosJugador1 != null)
             {
                 if (res.GanaOrosJugador1 == true)
                 {
-                    control.CargarValor(CampoResultado.MasOros, JugadorResultado.Jugador, 0);
-                    control.CargarValor(CampoResultado.MasOros, JugadorResultado.Usuario, 1);
+                    control.CargarValor(CampoResultado.Oros, JugadorResultado.El, 0);
+                    control.CargarValor(CampoResultado.Oros, JugadorResultado.Tu, 1);
                 }
                 else
                 {
-                    control.CargarValor(CampoResultado.MasOros, JugadorResultado.Jugador, 1);
-                    control.CargarValor(CampoResultado.MasOros, JugadorResultado.Usuario, 0);
+                    control.CargarValor(CampoResultado.Oros, JugadorResultado.El, 1);
+                    control.CargarValor(CampoResultado.Oros, JugadorResultado.Tu, 0);
                 }
             }
             else
             {
-				control.CargarValor(CampoResultado.MasOros, JugadorResultado.Jugador, 0);
-				control.CargarValor(CampoResultado.MasOros, JugadorResultado.Usuario, 0);
+				control.CargarValor(CampoResultado.Oros, JugadorResultado.El, 0);
+				control.CargarValor(CampoResultado.Oros, JugadorResultado.Tu, 0);
             }
 
             if (res.GanaCartasJugador1 != null)
             {
                 if (res.GanaCartasJugador1 == true)
                 {
-                    control.CargarValor(CampoResultado.MasCartas, JugadorResultado.Jugador, 0);
-                    control.CargarValor(CampoResultado.MasCartas, JugadorResultado.Usuario, 1);
+                    control.CargarValor(CampoResultado.Cartas, JugadorResultado.El, 0);
+                    control.CargarValor(CampoResultado.Cartas, JugadorResultado.Tu, 1);
                 }
                 else
                 {
-                    control.CargarValor(CampoResultado.MasCartas, JugadorResultado.Jugador, 1);
-                    control.CargarValor(CampoResultado.MasCartas, JugadorResultado.Usuario, 0);
+                    control.CargarValor(CampoResultado.Cartas, JugadorResultado.El, 1);
+                    control.CargarValor(CampoResultado.Cartas, JugadorResultado.Tu, 0);
                 }
             }
             else
             {
-				control.CargarValor(CampoResultado.MasCartas, JugadorResultado.Jugador, 0);
-				control.CargarValor(CampoResultado.MasCartas, JugadorResultado.Usuario, 0);
+				control.CargarValor(CampoResultado.Cartas, JugadorResultado.El, 0);
+				control.CargarValor(CampoResultado.Cartas, JugadorResultado.Tu, 0);
             }
 
-            control.CargarValor(CampoResultado.Total, JugadorResultado.Jugador, res.PuntosTotalesRondaJugador2);
-            control.CargarValor(CampoResultado.Total, JugadorResultado.Usuario, res.PuntosTotalesRondaJugador1);
+            control.CargarValor(CampoResultado.Ronda, JugadorResultado.El, res.PuntosTotalesRondaJugador2);
+            control.CargarValor(CampoResultado.Ronda, JugadorResultado.Tu, res.PuntosTotalesRondaJugador1);
 
-            control.CargarValor(CampoResultado.PartidoPrevio, JugadorResultado.Jugador, anot.PuntosJugador2);
-            control.CargarValor(CampoResultado.PartidoPrevio, JugadorResultado.Usuario, anot.PuntosJugador1);            
+            control.CargarValor(CampoResultado.Anterior, JugadorResultado.El, anot.PuntosJugador2);
+            control.CargarValor(CampoResultado.Anterior, JugadorResultado.Tu, anot.PuntosJugador1);            
             gameplay.TerminarRonda();
-            control.CargarValor(CampoResultado.PartidoActual, JugadorResultado.Jugador, anot.PuntosJugador2);
-            control.CargarValor(CampoResultado.PartidoActual, JugadorResultado.Usuario, anot.PuntosJugador1);
+            control.CargarValor(CampoResultado.Total, JugadorResultado.El, anot.PuntosJugador2);
+            control.CargarValor(CampoResultado.Total, JugadorResultado.Tu, anot.PuntosJugador1);
 
             if (gameplay.Juego.Partida.Estado == Core.PartidaEscoba.Estados.PartidaTerminada)
             {
                 if (gameplay.Juego.Partida.GanadorPartida == gameplay.Juego.Partida.Jugador1)
                 {
-                    control.SetGanador(GanadorJuego.Usuario);
+                    control.SetGanador(GanadorJuego.Tu);
                     return true;
                 }
                 else if (gameplay.Juego.Partida.GanadorPartida == gameplay.Juego.Partida.Jugador2)
                 {
-                    control.SetGanador(GanadorJuego.Jugador);
+                    control.SetGanador(GanadorJuego.El);
                     return false;
                 }
             }

@@ -1,0 +1,6 @@
+namespace JuegosCartas.Clases
+{
+    public interface IInteligencia
+    {
+    }
+}
