@@ -26,9 +26,9 @@ namespace EscobaDe15.Droid
             try
             {
                 List<JuegosCartas.Clases.GameSetting> cfgList = new List<JuegosCartas.Clases.GameSetting>();
-                cfgList.Add(new JuegosCartas.Clases.GameSetting(JuegosCartas.Clases.AvailableSettings.Sonido, "Sonidos", "true", typeof(bool), true));
-                cfgList.Add(new JuegosCartas.Clases.GameSetting(JuegosCartas.Clases.AvailableSettings.Puntaje, "Puntaje (TU-EL)", "0-0", typeof(string), false));
-                cfgList.Add(new JuegosCartas.Clases.GameSetting(JuegosCartas.Clases.AvailableSettings.NombreJugador, "", "Tu", typeof(string), false));
+                cfgList.Add(new JuegosCartas.Clases.GameSetting(JuegosCartas.Clases.AvailableSettings.MusicOn, "Sonidos", "true", typeof(bool), true));
+                cfgList.Add(new JuegosCartas.Clases.GameSetting(JuegosCartas.Clases.AvailableSettings.Record, "Puntaje (TU-EL)", "0-0", typeof(string), false));
+                cfgList.Add(new JuegosCartas.Clases.GameSetting(JuegosCartas.Clases.AvailableSettings.JugadorMano, "", "Tu", typeof(string), false));
                 Settings = new SettingsManager(cfgList, ctx);
                 SoundHelper.Settings = Settings;
 

@@ -32,11 +32,11 @@ namespace EscobaDe15.Droid
                 turnoActual = value;
                 switch (turnoActual)
                 {
-                    case Turnos.ElOtro:
+                    case Turnos.Esperando:
                         txtTurno.Text = "ESPERANDO...";
                         txtTurno.SetBackgroundColor(Colores.TurnoEsperando.ToAndroidColor());
                         break;
-                    case Turnos.Tu:
+                    case Turnos.TeToca:
                         txtTurno.Text = "¡TU TURNO!";
                         txtTurno.SetBackgroundColor(Colores.TuTurno.ToAndroidColor());
                         break;

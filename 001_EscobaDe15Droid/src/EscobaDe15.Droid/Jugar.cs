@@ -19,8 +19,8 @@ namespace EscobaDe15.Droid
             btnJugar.Click += (a, e) =>
             {
                 var a2 = new Anotador();
-                App.Settings.SetSetting(AvailableSettings.Anotador, a2.ToString());
-                App.Settings.SetSetting(AvailableSettings.UltimoGanador, "Tu");
+                App.Settings.SetSetting(AvailableSettings.Record, a2.ToString());
+                App.Settings.SetSetting(AvailableSettings.JugadorMano, "Tu");
 
                 if (Gameplay.GameplayEscoba != null)
                     Gameplay.GameplayEscoba.Juego = null;

@@ -162,13 +162,13 @@ namespace EscobaDe15.Droid
 
             switch (ganador)
             {
-                case GanadorJuego.Contrincante:
+                case GanadorJuego.El:
                     image.SetImageDrawable(ImageSourceHelper.GetDrawable(Resources, "perdiste"));
                     break;
-                case GanadorJuego.Jugador:
+                case GanadorJuego.Tu:
                     image.SetImageDrawable(ImageSourceHelper.GetDrawable(Resources, "ganaste"));
                     break;
-                case GanadorJuego.Empate:
+                case GanadorJuego.Ninguno:
                     image.SetImageDrawable(ImageSourceHelper.GetDrawable(Resources, "resultado"));
                     break;
 
@@ -177,19 +177,19 @@ namespace EscobaDe15.Droid
 
         public void CargarValor(CampoResultado campo, JugadorResultado jugador, int valor)
         {
-            if (jugador == JugadorResultado.Contrincante)
+            if (jugador == JugadorResultado.El)
             {
                 switch (campo)
                 {
-                    case CampoResultado.CantSietes:
+                    case CampoResultado.CantidadSietes:
                         txtCantSietesEl.Text = valor.ToString();
                         return;
 
-                    case CampoResultado.CantOros:
+                    case CampoResultado.CantidadOros:
                         txtCantOrosEl.Text = valor.ToString();
                         return;
 
-                    case CampoResultado.CantCartas:
+                    case CampoResultado.CantidadCartas:
                         txtCantCartasEl.Text = valor.ToString();
                         return;
 
@@ -197,7 +197,7 @@ namespace EscobaDe15.Droid
                         txtEscobasEl.Text = valor.ToString();
                         return;
 
-                    case CampoResultado.SieteOro:
+                    case CampoResultado.SieteDeOro:
                         txtSieteOroEl.Text = valor.ToString();
                         return;
 
@@ -229,15 +229,15 @@ namespace EscobaDe15.Droid
             {
                 switch (campo)
                 {
-                    case CampoResultado.CantSietes:
+                    case CampoResultado.CantidadSietes:
                         txtCantSietesTu.Text = valor.ToString();
                         return;
 
-                    case CampoResultado.CantOros:
+                    case CampoResultado.CantidadOros:
                         txtCantOrosTu.Text = valor.ToString();
                         return;
 
-                    case CampoResultado.CantCartas:
+                    case CampoResultado.CantidadCartas:
                         txtCantCartasTu.Text = valor.ToString();
                         return;
 
@@ -245,7 +245,7 @@ namespace EscobaDe15.Droid
                         txtEscobasTu.Text = valor.ToString();
                         return;
 
-                    case CampoResultado.SieteOro:
+                    case CampoResultado.SieteDeOro:
                         txtSieteOroTu.Text = valor.ToString();
                         return;
 

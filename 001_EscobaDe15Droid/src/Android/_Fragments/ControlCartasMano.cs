@@ -86,13 +86,13 @@ namespace EscobaDe15.Droid
                 {
                     default:
                         break;
-                    case CartasMano.Primera:
+                    case CartasMano.Carta1:
                         SetCartas(true, false, false);
                         break;
-                    case CartasMano.Segunda:
+                    case CartasMano.Carta2:
                         SetCartas(false, true, false);
                         break;
-                    case CartasMano.Tercera:
+                    case CartasMano.Carta3:
                         SetCartas(false, false, true);
                         break;
                 }
@@ -153,11 +153,11 @@ namespace EscobaDe15.Droid
             }
 
             if (C1)
-                cartaSeleccionada = CartasMano.Primera;
+                cartaSeleccionada = CartasMano.Carta1;
             else if (C2)
-                cartaSeleccionada = CartasMano.Segunda;
+                cartaSeleccionada = CartasMano.Carta2;
             else if (C3)
-                cartaSeleccionada = CartasMano.Tercera;
+                cartaSeleccionada = CartasMano.Carta3;
         }
 
         private void Carta1_Selected(object sender, EventArgs e)
@@ -181,7 +181,7 @@ namespace EscobaDe15.Droid
 
         public void SetCartas(List<Carta> list)
         {
-            cartaSeleccionada = CartasMano.Limpiar;
+            cartaSeleccionada = CartasMano.Ninguna;
             SetCartas(false, false, false);
 
             if (list != null)

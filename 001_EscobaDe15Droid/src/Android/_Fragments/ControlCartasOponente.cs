@@ -89,13 +89,13 @@ namespace EscobaDe15.Droid
                 {
                     default:
                         break;
-                    case CartasMano.Primera:
+                    case CartasMano.Carta1:
                         SetCartas(true, false, false);
                         break;
-                    case CartasMano.Segunda:
+                    case CartasMano.Carta2:
                         SetCartas(false, true, false);
                         break;
-                    case CartasMano.Tercera:
+                    case CartasMano.Carta3:
                         SetCartas(false, false, true);
                         break;
                 }
@@ -193,7 +193,7 @@ namespace EscobaDe15.Droid
 
         public void SetCartas(List<Carta> list)
         {
-            cartaSeleccionada = CartasMano.Limpiar;
+            cartaSeleccionada = CartasMano.Ninguna;
             SetCartas(false, false, false);
 
             if (list != null)
@@ -233,11 +233,11 @@ namespace EscobaDe15.Droid
         public void SetCartaSeleccionada(Carta carta)
         {
             if (carta.ToEnumCartas() == Carta1.CartaVisible)
-                CartaSeleccionada = CartasMano.Primera;
+                CartaSeleccionada = CartasMano.Carta1;
             else if (carta.ToEnumCartas() == Carta2.CartaVisible)
-                CartaSeleccionada = CartasMano.Segunda;
+                CartaSeleccionada = CartasMano.Carta2;
             else if (carta.ToEnumCartas() == Carta3.CartaVisible)
-                CartaSeleccionada = CartasMano.Tercera;
+                CartaSeleccionada = CartasMano.Carta3;
         }
     }
 }

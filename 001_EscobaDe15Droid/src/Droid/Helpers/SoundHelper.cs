@@ -80,7 +80,7 @@ namespace EscobaDe15.Droid
         public static void Play(Sounds Sound)
         {
             Stop();
-            if (bool.Parse(Settings.GetSetting(JuegosCartas.Clases.AvailableSettings.Sonido)))
+            if (bool.Parse(Settings.GetSetting(JuegosCartas.Clases.AvailableSettings.MusicOn)))
             {
                 if (Sound != Sounds.Home)
                 {

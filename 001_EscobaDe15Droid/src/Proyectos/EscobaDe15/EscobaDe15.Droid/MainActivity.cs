@@ -62,8 +62,8 @@ namespace EscobaDe15.Droid
         private ControlLabel UltimaJugada;
         private ControlTurno Turno;
 
-        private ControlBotonInfo BotonMusic;
-        private ControlBotonInfo BotonInfo;
+        private ControlBoton BotonMusic;
+        private ControlBoton BotonInfo;
 
         private LinearLayout pnlPopout;
         private ControlPopoutInfo PopoutInfo;
@@ -102,8 +102,8 @@ namespace EscobaDe15.Droid
                 UltimaJugada = FragmentManager.FindFragmentById<ControlLabel>(Resource.Id.UltimaJugada);
                 Turno = FragmentManager.FindFragmentById<ControlTurno>(Resource.Id.Turno);
 
-                BotonMusic = FragmentManager.FindFragmentById<ControlBotonInfo>(Resource.Id.BotonSound);
-                BotonInfo = FragmentManager.FindFragmentById<ControlBotonInfo>(Resource.Id.BotonInfo);
+                BotonMusic = FragmentManager.FindFragmentById<ControlBoton>(Resource.Id.BotonSound);
+                BotonInfo = FragmentManager.FindFragmentById<ControlBoton>(Resource.Id.BotonInfo);
 
                 PopoutInfo = FragmentManager.FindFragmentById<ControlPopoutInfo>(Resource.Id.PopoutInfo);
                 PopoutAviso = FragmentManager.FindFragmentById<ControlPopoutAviso>(Resource.Id.PopoutAviso);
@@ -118,7 +118,7 @@ namespace EscobaDe15.Droid
 
                 BotonMusic.Click += (a, b) =>
                 {
-                    App.Settings.SetSetting(AvailableSettings.Musica, (!Boolean.Parse(App.Settings.GetSetting(AvailableSettings.Musica))).ToString());
+                    App.Settings.SetSetting(AvailableSettings.MusicOn, (!Boolean.Parse(App.Settings.GetSetting(AvailableSettings.MusicOn))).ToString());
                     RefreshMusic();
                 };
             }
@@ -204,7 +204,7 @@ namespace EscobaDe15.Droid
 
         public void RefreshMusic()
         {
-            if (Boolean.Parse(App.Settings.GetSetting(AvailableSettings.Musica)))
+            if (Boolean.Parse(App.Settings.GetSetting(AvailableSettings.MusicOn)))
             {
                 BotonMusic.Text = "MusicOn";
             }

@@ -15,7 +15,7 @@ namespace JuegosCartas.Clases
         private Dictionary<string, string> valoresPosibles;
         private Dictionary<string, string> ValoresPosibles { set { this.valoresPosibles = value; } }
 
-        public GameSetting(AvailableSettings Nombre, string NombreMostrar, string DefaultValue, Type Tipo, Boolean UserConfigurable, Boolean UserResetable, Dictionary<string, string> ValoresPosibles)
+        public GameSetting(AvailableSettings Nombre, string NombreMostrar, string DefaultValue, Type Tipo, Boolean UserConfigurable, Boolean UserResetable = false, Dictionary<string, string> ValoresPosibles = null)
         {
             this.NombreMostrar = NombreMostrar;
             this.Nombre = Nombre;

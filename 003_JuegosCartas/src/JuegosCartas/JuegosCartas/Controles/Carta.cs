@@ -1,0 +1,6 @@
+namespace JuegosCartas.Controles
+{
+    public interface ICarta
+    {
+    }
+}
