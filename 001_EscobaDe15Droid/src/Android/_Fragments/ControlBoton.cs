@@ -54,6 +54,8 @@ namespace EscobaDe15.Droid
             set
             {
                 text = value;
+                if (button != null)
+                    Refresh();
             }
         }
 
