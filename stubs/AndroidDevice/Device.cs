@@ -56,7 +56,7 @@ namespace AndroidDevice
         public void Start()
         {
             Type launcher = host.App.GetTypes().First(t => t.GetCustomAttribute<ActivityAttribute>() != null && t.GetCustomAttribute<ActivityAttribute>().MainLauncher);
-            Run(() => host.Abrir(launcher, null));
+            Run(() => host.Abrir(launcher));
         }
 
         // Clicks the Nth visible view whose id name, tag or type is Name; where it has no Click handler, the first

@@ -28,7 +28,6 @@ namespace Android.App
             fragmentManager = new FragmentManager(this);
         }
 
-        internal Intent Intent { get; set; }
         internal View Contenido { get; private set; }
 
         public FragmentManager FragmentManager

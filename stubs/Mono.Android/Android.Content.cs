@@ -66,7 +66,7 @@ namespace Android.Content
                     host.Pila.RemoveRange(anterior, host.Pila.Count - anterior);
                 }
             }
-            host.Abrir(intent.Tipo, intent);
+            host.Abrir(intent.Tipo);
         }
     }
 

@@ -145,7 +145,6 @@ namespace Android.Views
             public int LeftMargin { get; set; }
             public int TopMargin { get; set; }
             public int RightMargin { get; set; }
-            public int BottomMargin { get; set; }
         }
     }
 
@@ -270,7 +269,6 @@ namespace Android.Util
 
     public enum ComplexUnitType
     {
-        Px = 0,
         Dip = 1
     }
 

@@ -57,7 +57,7 @@ namespace Android.Widget
                     marcado = value;
                     if (CheckedChange != null)
                     {
-                        CheckedChange(this, new CheckedChangeEventArgs(value));
+                        CheckedChange(this, new CheckedChangeEventArgs());
                     }
                 }
             }
@@ -77,12 +77,6 @@ namespace Android.Widget
 
         public class CheckedChangeEventArgs : EventArgs
         {
-            public CheckedChangeEventArgs(bool isChecked)
-            {
-                IsChecked = isChecked;
-            }
-
-            public bool IsChecked { get; private set; }
         }
     }
 

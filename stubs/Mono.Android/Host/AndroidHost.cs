@@ -74,10 +74,9 @@ namespace Android.Host
             }
         }
 
-        internal void Abrir(Type Tipo, Android.Content.Intent Intent)
+        internal void Abrir(Type Tipo)
         {
             var actividad = (Activity)Activator.CreateInstance(Tipo);
-            actividad.Intent = Intent;
             Pila.Add(actividad);
             actividad.Crear();
         }
