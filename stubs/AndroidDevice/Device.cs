@@ -55,7 +55,7 @@ namespace AndroidDevice
 
         public void Start()
         {
-            Type launcher = host.App.GetTypes().First(t => t.GetCustomAttribute<ActivityAttribute>() != null && t.GetCustomAttribute<ActivityAttribute>().MainLauncher);
+            Type launcher = host.App.GetTypes().First(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
             Run(() => host.Abrir(launcher));
         }
 
@@ -119,7 +119,7 @@ namespace AndroidDevice
 
         public bool IsVisible(string Name)
         {
-            return Visibles().Any(v => Names(v).Contains(Name));
+            return Count(Name) > 0;
         }
 
         public int Count(string Name)

@@ -29,6 +29,7 @@ namespace Android.Host
         internal string Musica;
         internal bool Terminada;
 
+        private readonly Type resource;
         private readonly List<Tuple<long, long, Action>> cola = new List<Tuple<long, long, Action>>();
         private long ahora;
         private long secuencia;
@@ -37,6 +38,7 @@ namespace Android.Host
         {
             this.App = App;
             this.Carpeta = Carpeta;
+            resource = App.GetTypes().First(t => t.Name == "Resource" && t.GetNestedType("Layout") != null);
             Actual = this;
         }
 
@@ -89,7 +91,6 @@ namespace Android.Host
 
         private Type Clase(string Tipo)
         {
-            Type resource = App.GetTypes().First(t => t.Name == "Resource" && t.GetNestedType("Layout") != null);
             return resource.GetNestedType(Tipo);
         }
 
