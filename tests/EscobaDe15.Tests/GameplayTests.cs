@@ -167,6 +167,11 @@ namespace EscobaDe15.Tests
             Assert.Equal("SELECCIONA UNA CARTA", dispositivo.Text("txtPopoutTitleAviso"));
             dispositivo.Tap("btnPopoutContinuarAviso");
             dispositivo.Tap("cartamano1");
+            dispositivo.Tap("cartamano1");
+            dispositivo.Tap("btnLevantar");
+            Assert.Equal("SELECCIONA UNA CARTA", dispositivo.Text("txtPopoutTitleAviso"));
+            dispositivo.Tap("btnPopoutContinuarAviso");
+            dispositivo.Tap("cartamano1");
             dispositivo.Tap("btnLevantar");
             Assert.Equal("SELECCIONA CARTAS", dispositivo.Text("txtPopoutTitleAviso"));
             dispositivo.Tap("btnPopoutContinuarAviso");

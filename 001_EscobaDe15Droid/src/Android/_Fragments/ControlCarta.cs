@@ -41,9 +41,9 @@ namespace EscobaDe15.Droid
                 {
                     if (CartaSelected != null)
                         CartaSelected(this, null);
-                    else if (CartaUnSelected != null)
-                        CartaUnSelected(this, null);
                 }
+                else if (CartaUnSelected != null)
+                    CartaUnSelected(this, null);
             }
         }
 

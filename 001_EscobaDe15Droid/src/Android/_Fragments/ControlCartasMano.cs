@@ -158,6 +158,8 @@ namespace EscobaDe15.Droid
                 cartaSeleccionada = CartasMano.Carta2;
             else if (C3)
                 cartaSeleccionada = CartasMano.Carta3;
+            else
+                cartaSeleccionada = CartasMano.Ninguna;
         }
 
         private void Carta1_Selected(object sender, EventArgs e)
