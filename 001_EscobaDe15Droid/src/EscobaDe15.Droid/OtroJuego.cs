@@ -35,8 +35,8 @@ namespace EscobaDe15.Droid
                 if (!MyStartActivity(intent) )
                 {
                     intent.SetData(Uri.Parse("https://play.google.com/store/apps/details?id=" + juego.Uid));
+                    MyStartActivity(intent);
                 }
-                MyStartActivity(intent);
             };
             Refresh();
             return view;
