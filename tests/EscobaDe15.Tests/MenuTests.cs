@@ -46,6 +46,33 @@ namespace EscobaDe15.Tests
         }
 
         [Fact]
+        public void ElReglamentoConSaltoDeLineaFinalCargaEnteroYConUnaReglaRepetidaNoInicia()
+        {
+            string archivo = Path.Combine(AppContext.BaseDirectory, "Assets", "reglamento.txt");
+            string original = File.ReadAllText(archivo);
+            string[] reglas = Lineas("reglamento.txt");
+            try
+            {
+                File.WriteAllText(archivo, original + "\r\n");
+                var dispositivo = InicioTests.Iniciar();
+                Assert.Empty(dispositivo.Errors);
+                dispositivo.Tap("btnVistaPlay");
+                dispositivo.Tap("btnJUGARComoJugar");
+                dispositivo.Tap("btnVerReglamento");
+                Assert.Equal(reglas.Length, dispositivo.Count("txtReglaTitulo"));
+
+                File.WriteAllText(archivo, original + "\r\n" + reglas[0]);
+                dispositivo = InicioTests.Iniciar();
+                Assert.Equal("Inicio", dispositivo.Activity);
+                Assert.StartsWith("No se pudo cargar el juego: ", Assert.Single(dispositivo.Errors).Message);
+            }
+            finally
+            {
+                File.WriteAllText(archivo, original);
+            }
+        }
+
+        [Fact]
         public void ConfigurarGuardaLosSonidosSoloConOkYSinSonidosNadaSuena()
         {
             var dispositivo = InicioTests.Iniciar();

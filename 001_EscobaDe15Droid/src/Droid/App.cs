@@ -41,7 +41,7 @@ namespace EscobaDe15.Droid
                 //Reglamento
                 System.IO.Stream reglamento = AM.Open("reglamento.txt");
                 string ReglamentoString = new System.IO.StreamReader(reglamento, System.Text.Encoding.UTF8).ReadToEnd();
-                var ReglamentoArray = ReglamentoString.Split('\r');
+                var ReglamentoArray = ReglamentoString.TrimEnd().Split('\r');
                 Reglamento.Reglas = new Dictionary<string, string>();
 
                 foreach (string regla in ReglamentoArray)
@@ -52,7 +52,7 @@ namespace EscobaDe15.Droid
             }
             catch (Exception ex)
             {
-                ex.ToString();
+                throw new Exception("No se pudo cargar el juego: " + ex.Message, ex);
             }
         }
 
