@@ -50,7 +50,7 @@ namespace EscobaDe15.Tests
         {
             string archivo = Path.Combine(AppContext.BaseDirectory, "Assets", "reglamento.txt");
             string original = File.ReadAllText(archivo);
-            string[] reglas = Lineas("reglamento.txt");
+            string[] reglas = original.Split("\r\n");
             try
             {
                 File.WriteAllText(archivo, original + "\r\n");
