@@ -103,17 +103,17 @@ namespace EscobaDe15.Droid
             }
 
 
-            FinalAd = AdHelper.AdWrapper.ConstructFullPageAdd(this, "YOUR_AD_UNIT_ID");
+            FinalAd = AdHelper.AdWrapper.ConstructFullPageAd(this, "YOUR_AD_UNIT_ID");
 
 
-            var log = new AdHelper.AdListenWrapper();
+            var listener = new AdHelper.AdListenWrapper();
 
-            log.AdFailed += (a, e) =>
+            listener.AdFailed += (a, e) =>
             {
                 var s = a.ToString();
             };
 
-            log.AdLoaded += () =>
+            listener.AdLoaded += () =>
             {
                 if (FinalAd.IsLoaded)
                 {
@@ -122,7 +122,7 @@ namespace EscobaDe15.Droid
 
             };
 
-            log.AdClosed += () =>
+            listener.AdClosed += () =>
             {
 
                 RunOnUiThread(() =>
@@ -147,7 +147,7 @@ namespace EscobaDe15.Droid
             };
 
 
-            FinalAd.AdListener = log;
+            FinalAd.AdListener = listener;
 
             AdHelper.AdWrapper.CustomBuild(FinalAd);
 

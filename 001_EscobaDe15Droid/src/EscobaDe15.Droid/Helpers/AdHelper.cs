@@ -14,7 +14,7 @@ namespace EscobaDe15.Droid
     {
         public static class AdWrapper
         {
-            public static InterstitialAd ConstructFullPageAdd(Context con, string UnitID)
+            public static InterstitialAd ConstructFullPageAd(Context con, string UnitID)
             {
                 return new InterstitialAd(con)
                 {

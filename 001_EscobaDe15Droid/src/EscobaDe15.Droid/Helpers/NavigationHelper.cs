@@ -18,12 +18,12 @@ namespace EscobaDe15.Droid
             Assembly assem = Assembly.GetExecutingAssembly();
             Type[] types = assem.GetTypes();
 
-            Type t1 = types.FirstOrDefault(t => t.Name.ToLower() == screen.ToString().ToLower() && t.BaseType == typeof(Activity));
-            if(t1 != null)
+            Type activityType = types.FirstOrDefault(t => t.Name.ToLower() == screen.ToString().ToLower() && t.BaseType == typeof(Activity));
+            if(activityType != null)
             {
-                Intent page1 = new Intent(page, t1);
-                page1.AddFlags(ActivityFlags.ClearTop);
-                page.StartActivity(page1);
+                Intent intent = new Intent(page, activityType);
+                intent.AddFlags(ActivityFlags.ClearTop);
+                page.StartActivity(intent);
             }
         }
     }

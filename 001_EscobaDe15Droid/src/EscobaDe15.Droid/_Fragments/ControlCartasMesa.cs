@@ -11,7 +11,7 @@ namespace EscobaDe15.Droid
 {
     class ControlCartasMesa : Fragment, ICartasMesa
     {
-        int PAGE;
+        int hoja;
         Cartas?[] cartas;
         Carta[] objCartas;
         bool[] selected;
@@ -37,14 +37,14 @@ namespace EscobaDe15.Droid
                         {
                             int cont = char.Parse(obj.Tag.ToString());
                             cont -= 65;
-                            selected[PAGE == 0 ? cont : cont + 11] = !selected[PAGE == 0 ? cont : cont + 11];
-                            RefrezcarCartas();
+                            selected[hoja == 0 ? cont : cont + 11] = !selected[hoja == 0 ? cont : cont + 11];
+                            RefrescarCartas();
                         };
                     }
                 }
             }
 
-            btnNextPrev.Click += (a, b) => { PAGE = PAGE == 0 ? 1 : 0; RefrezcarCartas(); RefrezcarBoton(); };
+            btnNextPrev.Click += (a, b) => { hoja = hoja == 0 ? 1 : 0; RefrescarCartas(); RefrescarBoton(); };
 
             return view;
         }
@@ -67,40 +67,40 @@ namespace EscobaDe15.Droid
             }
         }
 
-        private void RefrezcarBoton()
+        private void RefrescarBoton()
         {
             if (btnNextPrev != null)
             {
                 btnNextPrev.Visibility = !CartasEnHoja2() ? ViewStates.Invisible : ViewStates.Visible;
 
-                btnNextPrev.SetBackgroundDrawable(ImageSourceHelper.GetDrawable(Resources, PAGE == 0 ? "next" : "prev"));
+                btnNextPrev.SetBackgroundDrawable(ImageSourceHelper.GetDrawable(Resources, hoja == 0 ? "next" : "prev"));
             }
         }
 
         public ControlCartasMesa()
             : base()
         {
-            PAGE = 0;
+            hoja = 0;
             ResetCartas();
-            RefrezcarCartas();
-            RefrezcarBoton();
+            RefrescarCartas();
+            RefrescarBoton();
         }
 
-        private void RefrezcarCartas()
+        private void RefrescarCartas()
         {
             int count = 0;
-            for (int i = (PAGE == 0 ? 0 : 11); i < (PAGE == 0 ? 11 : 22); i++)
+            for (int i = (hoja == 0 ? 0 : 11); i < (hoja == 0 ? 11 : 22); i++)
             {
                 SetItem(count, cartas[i]);
                 count++;
             }
 
-            if (PAGE == 1)
+            if (hoja == 1)
             {
                 if (!CartasEnHoja2())
                 {
-                    PAGE = 0;
-                    RefrezcarCartas();
+                    hoja = 0;
+                    RefrescarCartas();
                 }
             }
         }
@@ -134,16 +134,16 @@ namespace EscobaDe15.Droid
                     _view.Visibility = ViewStates.Invisible;
                 }
 
-                SetSelected(_view, selected[PAGE == 0 ? count : count + 11], carta);
+                SetSelected(_view, selected[hoja == 0 ? count : count + 11], carta);
             }
         }
 
-        private void SetSelected(ImageView c, bool p, Cartas? v)
+        private void SetSelected(ImageView imagen, bool seleccionada, Cartas? carta)
         {
-            if (v != null)
-                c.SetImageDrawable(ImageSourceHelper.GetDrawable(Resources, v.ToString()));
+            if (carta != null)
+                imagen.SetImageDrawable(ImageSourceHelper.GetDrawable(Resources, carta.ToString()));
 
-            c.SetBackgroundDrawable(p ? ImageSourceHelper.GetDrawable(Resources, "frame") : ImageSourceHelper.GetDrawable(Resources, "noframe"));
+            imagen.SetBackgroundDrawable(seleccionada ? ImageSourceHelper.GetDrawable(Resources, "frame") : ImageSourceHelper.GetDrawable(Resources, "noframe"));
         }
 
         private ImageView GetCard(int count)
@@ -199,8 +199,8 @@ namespace EscobaDe15.Droid
                     }
                 }
 
-                RefrezcarCartas();
-                RefrezcarBoton();
+                RefrescarCartas();
+                RefrescarBoton();
             }
         }
 
@@ -215,8 +215,8 @@ namespace EscobaDe15.Droid
                 }
             }
 
-            RefrezcarCartas();
-            RefrezcarBoton();
+            RefrescarCartas();
+            RefrescarBoton();
         }
 
         public void SetCartas(List<Carta> list)
@@ -242,7 +242,7 @@ namespace EscobaDe15.Droid
                 }
             }
 
-            RefrezcarCartas();
+            RefrescarCartas();
         }
 
         public void DeseleccionarCartas()
@@ -255,7 +255,7 @@ namespace EscobaDe15.Droid
                 }
             }
 
-            RefrezcarCartas();
+            RefrescarCartas();
         }
     }
 }

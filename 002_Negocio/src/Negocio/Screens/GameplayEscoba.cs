@@ -34,7 +34,7 @@ namespace EscobaDe15.Negocio.Screens
         private ISettingsManager settings;
         private IJugadaErronea Erronea;
         private ICartasRestantes restantes;
-        private IPopoutConfirmacionTirar tirar;
+        private IPopoutConfirmacionTirar confirmacionTirar;
 
         #endregion CONTROLES
 
@@ -51,16 +51,16 @@ namespace EscobaDe15.Negocio.Screens
             IBoton botonTirar, IBoton botonLevantar,IPopoutConfirmacion popoutConfirmacion,IPopOutAviso popoutAlerta, IPopoutConfirmar popoutConfirmar,
             IText ultimaJugada, ICartasMano cartasMano, ICartasOponente cartasOponente, ICartasMesa cartasMesa,
             IMazo mazoUsuario, IMazo mazoOponente, IMazoMesa mazoMesa,
-            IEscobas escboasUsuario, IEscobas escobasOponente,
+            IEscobas escobasUsuario, IEscobas escobasOponente,
             ITurno turno,
             ICantidadEscobas cantidadEscobasUsuario, ICantidadEscobas cantidadEscobasOponente, ISettingsManager Settings, IBoton botonInfo, IInformacion popoutInfo,
-            IJugadaErronea erronea, ICartasRestantes Restantes, IPopoutConfirmacionTirar Tirar)
+            IJugadaErronea erronea, ICartasRestantes Restantes, IPopoutConfirmacionTirar ConfirmacionTirar)
         {
             CantidadEscobasOponente = cantidadEscobasOponente;
             CantidadEscobasUsuario = cantidadEscobasUsuario;
             Turno = turno;
             EscobasOponente = escobasOponente;
-            EscobasUsuario = escboasUsuario;
+            EscobasUsuario = escobasUsuario;
             MazoMesa = mazoMesa;
             MazoOponente = mazoOponente;
             MazoUsuario = mazoUsuario;
@@ -79,7 +79,7 @@ namespace EscobaDe15.Negocio.Screens
             settings = Settings;
             Erronea = erronea;
             restantes = Restantes;
-            tirar = Tirar;
+            confirmacionTirar = ConfirmacionTirar;
         }
 
         private void BotonInfoOnClick (object sender, EventArgs eventArgs)
@@ -126,7 +126,7 @@ namespace EscobaDe15.Negocio.Screens
             else
             {
                 Juego.IniciarRonda();
-                RefrezcarInterfaz();
+                RefrescarInterfaz();
             }
         }
 
@@ -158,7 +158,7 @@ namespace EscobaDe15.Negocio.Screens
             }
         }
 
-        private void RefrezcarInterfaz ()
+        private void RefrescarInterfaz ()
         {
             if (Juego.Partida.Estado != Core.PartidaEscoba.Estados.PartidaTerminada)
             {
@@ -226,7 +226,7 @@ namespace EscobaDe15.Negocio.Screens
                                 {
                                     Screen.ShowAnimation();
                                 }
-                                RefrezcarInterfaz();
+                                RefrescarInterfaz();
                             }
                             catch (Exception ex)
                             {
@@ -240,7 +240,7 @@ namespace EscobaDe15.Negocio.Screens
                                 CartasMano.CartaSeleccionada = JuegosCartas.Clases.CartasMano.Ninguna;
                                 CartasMesa.DeseleccionarCartas();
                                 Juego.HacerJugada(Juego.Partida.Jugador1, new Core.JugadaEscobaTirar(cartaMano));
-                                RefrezcarInterfaz();
+                                RefrescarInterfaz();
                             });
                         }
                     }
@@ -266,11 +266,11 @@ namespace EscobaDe15.Negocio.Screens
 
                 if (CartasMesa.CartasSeleccionadas.Count > 0)
                 {
-                    tirar.ConfirmarTirar(CartaMano, () => EjecutarTirar(CartaMano), () =>
+                    confirmacionTirar.ConfirmarTirar(CartaMano, () => EjecutarTirar(CartaMano), () =>
                     {
                         CartasMano.CartaSeleccionada = JuegosCartas.Clases.CartasMano.Ninguna;
                         CartasMesa.DeseleccionarCartas();
-                        RefrezcarInterfaz();
+                        RefrescarInterfaz();
                     });
                 }
                 else
@@ -289,7 +289,7 @@ namespace EscobaDe15.Negocio.Screens
         {
             Core.JugadaEscobaTirar jugada = new Core.JugadaEscobaTirar(CartaMano);
             Juego.HacerJugada(Juego.Partida.Jugador1, jugada);
-            RefrezcarInterfaz();
+            RefrescarInterfaz();
         }
 
         private void MostrarCartasRestantes ()
@@ -318,7 +318,7 @@ namespace EscobaDe15.Negocio.Screens
                         try
                         {
                             Juego.HacerJugada(Juego.Partida.Jugador2, jugada);
-                            RefrezcarInterfaz();
+                            RefrescarInterfaz();
                         }
                         catch (Exception ex)
                         {
@@ -334,7 +334,7 @@ namespace EscobaDe15.Negocio.Screens
                             {
                                 CartasMesa.RemoverCartasSeleccionadas();
                                 Juego.HacerJugada(Juego.Partida.Jugador2, jugada);
-                                RefrezcarInterfaz();
+                                RefrescarInterfaz();
                             }
                             catch (Exception ex)
                             {
@@ -365,7 +365,7 @@ namespace EscobaDe15.Negocio.Screens
             {
                 case Core.RondaEscoba.Estados.Repartiendo:
                     Juego.RepartirMano();
-                    RefrezcarInterfaz();
+                    RefrescarInterfaz();
                     break;
                 case Core.RondaEscoba.Estados.MazoTerminado:
                     MostrarCartasRestantesConDemora();

@@ -21,10 +21,10 @@ namespace EscobaDe15.Negocio.Screens
             this.anot = gameplay.Juego.Partida.Anotador;
             this.res = gameplay.Juego.Partida.Ronda.Resultado;
 
-            screen.Continuar += control_Continuar;
+            screen.Continuar += screen_Continuar;
         }
 
-        void control_Continuar(object sender, EventArgs e)
+        void screen_Continuar(object sender, EventArgs e)
         {
             if(gameplay.Juego.Partida.Estado == Core.PartidaEscoba.Estados.PartidaTerminada)
             {
