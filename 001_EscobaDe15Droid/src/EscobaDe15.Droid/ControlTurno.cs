@@ -29,7 +29,6 @@ namespace EscobaDe15.Droid
             set
             {
                 turnoActual = value;
-                turnoActual = value;
                 switch (turnoActual)
                 {
                     case Turnos.Esperando:

@@ -18,8 +18,7 @@ namespace EscobaDe15.Droid
             var btnJugar = FragmentManager.FindFragmentById<BotonGenerico>(Resource.Id.btnJUGARJugar);
             btnJugar.Click += (a, e) =>
             {
-                var a2 = new Anotador();
-                App.Settings.SetSetting(AvailableSettings.Record, a2.ToString());
+                App.Settings.SetSetting(AvailableSettings.Record, new Anotador().ToString());
                 App.Settings.SetSetting(AvailableSettings.JugadorMano, "Tu");
 
                 if (Gameplay.GameplayEscoba != null)

@@ -122,9 +122,8 @@ namespace EscobaDe15.Droid
                     RefreshMusic();
                 };
             }
-            catch(Exception ex)
+            catch(Exception)
             {
-                var s = ex.ToString();
             }
 
                 if(Restart)
@@ -423,7 +422,6 @@ namespace EscobaDe15.Droid
                 pnlL.AddView(lbl);
                 var val = App.Settings.GetSetting(s.Nombre);
 
-                var set = s;
                 if(s.UserConfigurable && s.Tipo == typeof(Boolean))
                 {
                     var tog = new CheckBox(this);
@@ -432,13 +430,13 @@ namespace EscobaDe15.Droid
                     tog.CheckedChange += (a, b) => 
                     {
                         var isChecked = tog.Checked;
-                        if(isChecked.ToString() != App.Settings.GetSetting(set.Nombre))
+                        if(isChecked.ToString() != App.Settings.GetSetting(s.Nombre))
                         {
                             Modified = true;
-                            tempValues[set.Nombre] = isChecked;
+                            tempValues[s.Nombre] = isChecked;
                         }
                         else
-                            tempValues.Remove(set.Nombre);
+                            tempValues.Remove(s.Nombre);
                     };
 
                     pnlL.AddView(tog);

@@ -110,7 +110,6 @@ namespace EscobaDe15.Droid
 
             listener.AdFailed += (a, e) =>
             {
-                var s = a.ToString();
             };
 
             listener.AdLoaded += () =>

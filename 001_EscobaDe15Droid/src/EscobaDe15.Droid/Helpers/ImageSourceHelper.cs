@@ -18,7 +18,7 @@ namespace EscobaDe15.Droid
         public static Drawable GetDrawable(this Resources res, string name)
         {
             try { return res.GetDrawable(IdFromTitle(name)); }
-            catch (Exception ex) { ex.ToString(); return null; };
+            catch (Exception) { return null; }
         }
 
         static Bitmap GetBitmap(this Resources res, string name)
@@ -58,8 +58,7 @@ namespace EscobaDe15.Droid
         static int IdFromTitle(string title)
         {
             var name = System.IO.Path.GetFileNameWithoutExtension(title);
-            int id = GetId(typeof(Resource.Drawable), name);
-            return id;
+            return GetId(typeof(Resource.Drawable), name);
         }
 
         static int GetId(Type type, string propertyName)
@@ -68,13 +67,12 @@ namespace EscobaDe15.Droid
             {
                 FieldInfo[] fieldInfos = type.GetFields();
 
-                FieldInfo field = fieldInfos.Select(p => p).FirstOrDefault(p => p.Name == propertyName);
+                FieldInfo field = fieldInfos.FirstOrDefault(p => p.Name == propertyName);
                 if (field != null)
                     return (int)field.GetValue(type);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                ex.ToString();
                 return 0;
             }
                 

@@ -54,8 +54,7 @@ namespace EscobaDe15.Droid
         static int IdFromTitle(string title)
         {
             var name = System.IO.Path.GetFileNameWithoutExtension(title);
-            int id = GetId(typeof(Resource.Raw), name);
-            return id;
+            return GetId(typeof(Resource.Raw), name);
         }
 
         static int GetId(Type type, string propertyName)
@@ -64,13 +63,12 @@ namespace EscobaDe15.Droid
             {
                 FieldInfo[] fieldInfos = type.GetFields();
 
-                FieldInfo field = fieldInfos.Select(p => p).FirstOrDefault(p => p.Name == propertyName);
+                FieldInfo field = fieldInfos.FirstOrDefault(p => p.Name == propertyName);
                 if (field != null)
                     return (int)field.GetValue(type);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                ex.ToString();
                 return 0;
             }
                 

@@ -38,7 +38,7 @@ namespace EscobaDe15.Droid
             }
             set
             {
-                ((TextView)txtTexto).Text = value;
+                txtTexto.Text = value;
             }
         }
 

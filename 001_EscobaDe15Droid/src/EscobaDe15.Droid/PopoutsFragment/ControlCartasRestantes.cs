@@ -34,9 +34,8 @@ namespace EscobaDe15.Droid
             {
                 view = inflater.Inflate(Resource.Layout.CartasRestantes, container, false);
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                e.ToString();
             }
 
             txtCartas = view.FindViewById<TextView>(Resource.Id.txtControlCartas);

@@ -34,9 +34,8 @@ namespace EscobaDe15.Droid
             {
                 view = inflater.Inflate(Resource.Layout.ConfirmacionJugada, container, false);
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                e.ToString();
             }
 
             btnJugadaNo = FragmentManager.FindFragmentById<ControlBotonPopout>(Resource.Id.btnJugadaNo);

@@ -34,9 +34,8 @@ namespace EscobaDe15.Droid
             {
                 view = inflater.Inflate(Resource.Layout.ConfirmacionTirar, container, false);
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                e.ToString();
             }
 
             txtCarta = view.FindViewById<TextView>(Resource.Id.txtControlCarta);

@@ -36,9 +36,8 @@ namespace EscobaDe15.Droid
             {
                 view = inflater.Inflate(Resource.Layout.PopoutJugadaErronea, container, false);
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                e.ToString();
             }
 
             txtCartaJugadaErronea = view.FindViewById<TextView>(Resource.Id.txtPopoutCartaJugadaErronea);

@@ -30,9 +30,8 @@ namespace EscobaDe15.Droid
             {
                 view = inflater.Inflate(Resource.Layout.PopoutAviso, container, false);
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                e.ToString();
             }
 
             txtTitle = view.FindViewById<TextView>(Resource.Id.txtPopoutTitleAviso);

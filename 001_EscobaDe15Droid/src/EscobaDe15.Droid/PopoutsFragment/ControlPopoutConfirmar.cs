@@ -31,9 +31,8 @@ namespace EscobaDe15.Droid
             {
                 view = inflater.Inflate(Resource.Layout.PopoutConfirmar, container, false);
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                e.ToString();
             }
 
             txtTitle = view.FindViewById<TextView>(Resource.Id.txtPopoutTitle);

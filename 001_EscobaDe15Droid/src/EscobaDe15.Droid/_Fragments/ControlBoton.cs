@@ -33,7 +33,7 @@ namespace EscobaDe15.Droid
             act = activity;
             base.OnInflate(activity, attrs, savedInstanceState);
             TypedArray a = activity.ObtainStyledAttributes(attrs, Resource.Styleable.CustomAttr);
-            text = a.GetString(0);
+            text = a.GetString(Resource.Styleable.CustomAttr_att_txt);
             a.Recycle();
         }
 

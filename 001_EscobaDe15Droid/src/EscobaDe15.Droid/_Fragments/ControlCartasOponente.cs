@@ -22,21 +22,13 @@ namespace EscobaDe15.Droid
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            try
-            {
-                view = inflater.Inflate(Resource.Layout.ControlCartasOponente, container, false);
+            view = inflater.Inflate(Resource.Layout.ControlCartasOponente, container, false);
 
-                Carta1 = FragmentManager.FindFragmentById<ControlCarta>(Resource.Id.cartaoponente1);
-                Carta2 = FragmentManager.FindFragmentById<ControlCarta>(Resource.Id.cartaoponente2);
-                Carta3 = FragmentManager.FindFragmentById<ControlCarta>(Resource.Id.cartaoponente3);
+            Carta1 = FragmentManager.FindFragmentById<ControlCarta>(Resource.Id.cartaoponente1);
+            Carta2 = FragmentManager.FindFragmentById<ControlCarta>(Resource.Id.cartaoponente2);
+            Carta3 = FragmentManager.FindFragmentById<ControlCarta>(Resource.Id.cartaoponente3);
 
-                return view;
-            }
-            catch (Exception ex)
-            {
-                var g = ex.Message;
-                throw;
-            }
+            return view;
         }
         [CustomProperty]
         public bool OcultarCarta1

@@ -94,12 +94,12 @@ namespace EscobaDe15.Negocio.IA
                 return 3;
             }
 
-            if ((PuedoHacerEscoba && (CantidadSietes == 2)))
+            if (PuedoHacerEscoba && CantidadSietes == 2)
             {
                 return 2;
             }
 
-            if ((PuedoHacerEscoba && (CantidadSietes == 1)))
+            if (PuedoHacerEscoba && CantidadSietes == 1)
             {
                 return 1;
             }

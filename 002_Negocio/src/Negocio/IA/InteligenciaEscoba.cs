@@ -98,8 +98,7 @@ namespace EscobaDe15.Negocio.IA
                 }
             }
 
-            Negocio.Core.JugadaEscobaLevantar Jugada = new Core.JugadaEscobaLevantar(cartaMano, CartasSeleccionadasMesa);
-            return Jugada;
+            return new Core.JugadaEscobaLevantar(cartaMano, CartasSeleccionadasMesa);
         }
         protected Carta ObtenerCartaDescarte(List<Carta> CartasMano, List<Carta> CartasMesa)
         {

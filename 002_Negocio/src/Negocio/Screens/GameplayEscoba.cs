@@ -152,7 +152,7 @@ namespace EscobaDe15.Negocio.Screens
                 }
                 else
                 {
-					settings.SetSetting(AvailableSettings.Record, (juego.Partida.Anotador).ToString());
+					settings.SetSetting(AvailableSettings.Record, juego.Partida.Anotador.ToString());
 					settings.SetSetting(AvailableSettings.JugadorMano, juego.Partida.JugadorMano == juego.Partida.Jugador1 ? "Tu" : "El");
                 }
             }

@@ -34,8 +34,7 @@ namespace JuegosCartas.Clases
 
         public override int GetHashCode()
         {
-            string strplusplus = ((Int32)this.Palo).ToString() + Numero.ToString();
-            return Int32.Parse(strplusplus);
+            return Int32.Parse(((Int32)this.Palo).ToString() + Numero.ToString());
         }
 
         public override bool Equals(object obj)

@@ -12,7 +12,7 @@ namespace JuegosCartas.Clases
             }
             else
             {
-                return ((Cartas)carta.GetHashCode());
+                return (Cartas)carta.GetHashCode();
             }
         }
 
