@@ -77,7 +77,7 @@ namespace EscobaDe15.Negocio.Core
         /// tirar una carta a la mesa</param>
         internal KeyValuePair<string, string> HacerJugada(JugadorEscoba Jugador, JugadaEscoba Jugada)
         {
-            KeyValuePair<string, string> Resultado = new KeyValuePair<string, string>();
+            KeyValuePair<string, string> jugadaRealizada = new KeyValuePair<string, string>();
 
             if (Jugador == null)
                 throw new Exception("Jugador No puede ser Nulo");
@@ -90,11 +90,11 @@ namespace EscobaDe15.Negocio.Core
 
             if (Jugada is JugadaEscobaTirar)
             {
-                Resultado = this.ProcesarTirar(Jugador, Jugada as JugadaEscobaTirar);
+                jugadaRealizada = this.ProcesarTirar(Jugador, Jugada as JugadaEscobaTirar);
             }
             else if (Jugada is JugadaEscobaLevantar)
             {
-                Resultado = this.ProcesarLevantar(Jugador, Jugada as JugadaEscobaLevantar);
+                jugadaRealizada = this.ProcesarLevantar(Jugador, Jugada as JugadaEscobaLevantar);
             }
 
             if (JugadorActual == Partida.Jugador1)
@@ -116,7 +116,7 @@ namespace EscobaDe15.Negocio.Core
                 }
             }
 
-            return Resultado;
+            return jugadaRealizada;
         }
 
         public void LevantarUltimasCartas()
