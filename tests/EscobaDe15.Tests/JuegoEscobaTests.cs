@@ -125,6 +125,7 @@ namespace EscobaDe15.Tests
 
             juego.HacerJugada(p.Jugador1, new JugadaEscobaLevantar(Siete, Lista(Cinco, Tres)));
             Assert.Equal(0, p.Jugador1.MazoJugador.CantidadEscobas);
+            Assert.Equal("Levantaste 5 de Espada , 3 de Copa con el 7 de Basto", juego.UltimaJugadaRealizada.Values.Last());
             juego.HacerJugada(p.Jugador2, new JugadaEscobaLevantar(MazoEscoba.OnceCopa, Lista(seis)));
             Assert.Equal(1, p.Jugador2.MazoJugador.CantidadEscobas);
             juego.HacerJugada(p.Jugador1, new JugadaEscobaTirar(uno));

@@ -27,7 +27,7 @@ namespace EscobaDe15.Negocio.Core
 
         public override string ToString()
         {
-            return Nombre + ": " + this.CartasMesa.Nombres() + "CON: " + this.CartaMano;
+            return Nombre + ": " + this.CartasMesa.Nombres() + " CON: " + this.CartaMano;
         }
     }
 }

@@ -20,7 +20,7 @@ namespace JuegosCartas.Clases
             }
             if (retorno != "")
             {
-                retorno = retorno.Substring(0, retorno.Length - 2);
+                retorno = retorno.Substring(0, retorno.Length - 3);
             }
 
             return retorno;
