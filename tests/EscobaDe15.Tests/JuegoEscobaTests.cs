@@ -187,5 +187,18 @@ namespace EscobaDe15.Tests
                 Assert.Contains(jugada.CartaMano, mano);
             }
         }
+
+        [Fact]
+        public void ResolverJugada_NoTiraElSieteDeOroSiTieneOtraCarta()
+        {
+            // la mesa suma 18 y no hay quince: el siete de oro queda aunque lo demás sea oro, o sotas
+            var mesa = Lista(MazoEscoba.OnceCopa, MazoEscoba.OnceBasto);
+            var unoOro = new Carta(1, Palo.Oro);
+
+            var conOros = Assert.IsType<JugadaEscobaTirar>(Ia.ResolverJugada(Lista(MazoEscoba.SieteOro, unoOro, new Carta(2, Palo.Oro)), mesa, 0, 0));
+            Assert.Equal(unoOro, conOros.CartaMano);
+            var conSotas = Assert.IsType<JugadaEscobaTirar>(Ia.ResolverJugada(Lista(MazoEscoba.SieteOro, MazoEscoba.DiezCopa, MazoEscoba.DiezBasto), mesa, 0, 0));
+            Assert.Equal(MazoEscoba.DiezCopa, conSotas.CartaMano);
+        }
     }
 }

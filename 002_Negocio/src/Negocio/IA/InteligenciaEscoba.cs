@@ -173,12 +173,18 @@ namespace EscobaDe15.Negocio.IA
             }
             else
             {
-                CartasAux.RemoveAll(p => p.Numero == 7);
+                if (CartasAux.Any(p => p.Numero != 7))
+                {
+                    CartasAux.RemoveAll(p => p.Numero == 7);
+                }
                 if (CartasAux.Count() == 1)
                 {
                     cartaDescarte = CartasAux.First();
                 }
-                CartasAux.RemoveAll(p => p.Numero == 10);
+                if (CartasAux.Any(p => p.Numero != 10))
+                {
+                    CartasAux.RemoveAll(p => p.Numero == 10);
+                }
                 if (CartasAux.Count() == 1)
                 {
                     cartaDescarte = CartasAux.First();
@@ -186,7 +192,7 @@ namespace EscobaDe15.Negocio.IA
 
             }
 
-            if (CartasAux.Count() > 1)
+            if (CartasAux.Count() > 1 && CartasAux.Any(p => p.Palo != Palo.Oro))
             {                
                 CartasAux.RemoveAll(p => p.Palo == Palo.Oro);
             }
