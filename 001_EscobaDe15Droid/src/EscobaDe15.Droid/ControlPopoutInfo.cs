@@ -77,7 +77,7 @@ namespace EscobaDe15.Droid
         public bool Visible
         {
             get { return vis; }
-            set { if (!value && dismissed != null) dismissed(this, null); }
+            set { vis = value; if (!value && dismissed != null) dismissed(this, null); }
         }
 
         private EventHandler dismissed;

@@ -124,6 +124,7 @@ namespace EscobaDe15.Droid
             }
             catch(Exception)
             {
+                throw;
             }
 
                 if(Restart)

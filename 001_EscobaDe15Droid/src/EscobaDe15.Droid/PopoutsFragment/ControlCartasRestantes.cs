@@ -36,6 +36,7 @@ namespace EscobaDe15.Droid
             }
             catch (Exception)
             {
+                throw;
             }
 
             txtCartas = view.FindViewById<TextView>(Resource.Id.txtControlCartas);
@@ -137,6 +138,7 @@ namespace EscobaDe15.Droid
             }
             set
             {
+                vis = value;
                 if (!value && Dismissed != null)
                     Dismissed(this, null);
             }

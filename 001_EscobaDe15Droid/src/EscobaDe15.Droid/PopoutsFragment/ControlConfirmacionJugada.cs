@@ -36,6 +36,7 @@ namespace EscobaDe15.Droid
             }
             catch (Exception)
             {
+                throw;
             }
 
             btnJugadaNo = FragmentManager.FindFragmentById<ControlBotonPopout>(Resource.Id.btnJugadaNo);
@@ -136,6 +137,7 @@ namespace EscobaDe15.Droid
             }
             set
             {
+                vis = value;
                 if (!value && Dismissed != null)
                     Dismissed(this, null);
             }

@@ -36,6 +36,7 @@ namespace EscobaDe15.Droid
             }
             catch (Exception)
             {
+                throw;
             }
 
             txtCarta = view.FindViewById<TextView>(Resource.Id.txtControlCarta);
@@ -93,6 +94,7 @@ namespace EscobaDe15.Droid
             }
             set
             {
+                vis = value;
                 if (!value && Dismissed != null)
                     Dismissed(this, null);
             }

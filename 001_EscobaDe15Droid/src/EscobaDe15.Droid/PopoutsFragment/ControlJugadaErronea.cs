@@ -38,6 +38,7 @@ namespace EscobaDe15.Droid
             }
             catch (Exception)
             {
+                throw;
             }
 
             txtCartaJugadaErronea = view.FindViewById<TextView>(Resource.Id.txtPopoutCartaJugadaErronea);
@@ -127,6 +128,7 @@ namespace EscobaDe15.Droid
             }
             set
             {
+                vis = value;
                 if (!value && Dismissed != null)
                     Dismissed(this, null);
             }

@@ -32,6 +32,7 @@ namespace EscobaDe15.Droid
             }
             catch (Exception)
             {
+                throw;
             }
 
             txtTitle = view.FindViewById<TextView>(Resource.Id.txtPopoutTitleAviso);
@@ -75,6 +76,7 @@ namespace EscobaDe15.Droid
             }
             set
             {
+                vis = value;
                 if (!value && Dismissed != null)
                     Dismissed(this, null);
             }

@@ -33,6 +33,7 @@ namespace EscobaDe15.Droid
             }
             catch (Exception)
             {
+                throw;
             }
 
             txtTitle = view.FindViewById<TextView>(Resource.Id.txtPopoutTitle);
@@ -89,6 +90,7 @@ namespace EscobaDe15.Droid
             }
             set
             {
+                vis = value;
                 if (!value && Dismissed != null)
                     Dismissed(this, null);
             }
