@@ -80,5 +80,10 @@ namespace Java.Net
     public class HttpURLConnection : URLConnection
     {
         internal HttpURLConnection(string direccion) : base(direccion) { }
+
+        // Offline: no connection was made, so there is nothing to release.
+        public void Disconnect()
+        {
+        }
     }
 }

@@ -1,3 +1,5 @@
+using System.IO;
+using System.Linq;
 using AndroidDevice;
 using Xunit;
 
@@ -12,6 +14,13 @@ namespace EscobaDe15.Tests
             return dispositivo;
         }
 
+        // los archivos de Assets que el proceso tiene abiertos (Linux)
+        public static string[] AssetsAbiertos()
+        {
+            return Directory.GetFileSystemEntries("/proc/self/fd").Select(f => new FileInfo(f).LinkTarget ?? "")
+                .Where(f => f.Contains("/Assets/")).ToArray();
+        }
+
         [Fact]
         public void AlIniciarMuestraLaPantallaPrincipalConLaMusica()
         {
@@ -23,6 +32,7 @@ namespace EscobaDe15.Tests
             Assert.True(dispositivo.IsVisible("btnMasJuegos"));
             Assert.Equal("Home", dispositivo.Music);
             Assert.Empty(dispositivo.Errors);
+            Assert.Empty(AssetsAbiertos());
         }
 
         [Fact]

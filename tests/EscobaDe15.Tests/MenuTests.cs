@@ -108,6 +108,7 @@ namespace EscobaDe15.Tests
         {
             var dispositivo = InicioTests.Iniciar();
             dispositivo.Tap("btnMasJuegos");
+            Assert.Empty(InicioTests.AssetsAbiertos());
 
             string[] juegos = Lineas("juegos.txt");
             Assert.Equal(juegos.Length, dispositivo.Count("otroJuegoLayout"));

@@ -33,13 +33,13 @@ namespace EscobaDe15.Droid
                 SoundHelper.Settings = Settings;
 
                 //Comojugar
-                System.IO.Stream reglas = Assets.Open("reglascortas.txt");
+                using System.IO.Stream reglas = Assets.Open("reglascortas.txt");
                 string ReglasString = new System.IO.StreamReader(reglas, System.Text.Encoding.UTF8).ReadToEnd();
                 var ReglasCortasArray = ReglasString.Split('\r');
                 ComoJugar.ReglasCortas = new List<string>() { ReglasCortasArray[0], ReglasCortasArray[1], ReglasCortasArray[2] };
 
                 //Reglamento
-                System.IO.Stream reglamento = Assets.Open("reglamento.txt");
+                using System.IO.Stream reglamento = Assets.Open("reglamento.txt");
                 string ReglamentoString = new System.IO.StreamReader(reglamento, System.Text.Encoding.UTF8).ReadToEnd();
                 var ReglamentoArray = ReglamentoString.TrimEnd().Split('\r');
                 Reglamento.Reglas = new Dictionary<string, string>();

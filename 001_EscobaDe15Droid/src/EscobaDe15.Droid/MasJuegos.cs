@@ -18,8 +18,8 @@ namespace EscobaDe15.Droid
 
             SetContentView(Resource.Layout.masJuegos);
 
-            Stream open = Assets.Open("juegos.txt");
-            StreamReader reader = new StreamReader(open, Encoding.UTF8);
+            using Stream open = Assets.Open("juegos.txt");
+            using StreamReader reader = new StreamReader(open, Encoding.UTF8);
 
             CargarJuegos(reader);
 

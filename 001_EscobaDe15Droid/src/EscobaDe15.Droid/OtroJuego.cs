@@ -88,19 +88,25 @@ namespace EscobaDe15.Droid
 
             protected override Java.Lang.String RunInBackground(params Java.Lang.String[] parms)
             {
+                Java.Net.HttpURLConnection connection = null;
                 try
                 {
                     Java.Net.URL url = new Java.Net.URL(parms[0].ToString());
-                    Java.Net.HttpURLConnection connection =
+                    connection =
                             (Java.Net.HttpURLConnection)url.OpenConnection();
                     connection.DoInput = true;
-                    System.IO.Stream input = connection.InputStream;
+                    using System.IO.Stream input = connection.InputStream;
                     myBitmap = BitmapFactory.DecodeStream(input);
                 }
                 catch
                 {
 
                     myBitmap = null;
+                }
+                finally
+                {
+                    if (connection != null)
+                        connection.Disconnect();
                 }
 
                 return new Java.Lang.String();
