@@ -264,11 +264,14 @@ namespace EscobaDe15.Droid
                 ConfirmacionJugada.ConfirmarJugada(cMesa, cMano, Positivo, Negativo);
                 ShowFragment(ConfirmacionJugada);
                 pnlPopout.Visibility = ViewStates.Visible;
-                ConfirmacionJugada.Dismissed += (a, b) => RunOnUiThread(() =>
+                EventHandler ocultar = null;
+                ocultar = (a, b) => RunOnUiThread(() =>
                 {
+                    ConfirmacionJugada.Dismissed -= ocultar;
                     pnlPopout.Visibility = ViewStates.Gone;
                     FragmentManager.BeginTransaction().Hide(ConfirmacionJugada).Commit();
                 });
+                ConfirmacionJugada.Dismissed += ocultar;
             });
         }
 
@@ -279,11 +282,14 @@ namespace EscobaDe15.Droid
                 PopoutAviso.ShowMessage(Text, Title, Continue);
                 ShowFragment(PopoutAviso);
                 pnlPopout.Visibility = ViewStates.Visible;
-                PopoutAviso.Dismissed += (a, b) => RunOnUiThread(() =>
+                EventHandler ocultar = null;
+                ocultar = (a, b) => RunOnUiThread(() =>
                 {
+                    PopoutAviso.Dismissed -= ocultar;
                     pnlPopout.Visibility = ViewStates.Gone;
                     FragmentManager.BeginTransaction().Hide(PopoutAviso).Commit();
                 });
+                PopoutAviso.Dismissed += ocultar;
             });
         }
 
@@ -294,11 +300,14 @@ namespace EscobaDe15.Droid
                 PopoutConfirmar.ShowConfirmation(Text, Title, Positive, Negative);
                 ShowFragment(PopoutConfirmar);
                 pnlPopout.Visibility = ViewStates.Visible;
-                PopoutConfirmar.Dismissed += (a, b) => RunOnUiThread(() =>
+                EventHandler ocultar = null;
+                ocultar = (a, b) => RunOnUiThread(() =>
                 {
+                    PopoutConfirmar.Dismissed -= ocultar;
                     pnlPopout.Visibility = ViewStates.Gone;
                     FragmentManager.BeginTransaction().Hide(PopoutConfirmar).Commit();
                 });
+                PopoutConfirmar.Dismissed += ocultar;
             });
         }
 
@@ -309,11 +318,14 @@ namespace EscobaDe15.Droid
                 PopoutInfo.MostrarInfo(PuntosTu, PuntosEl, Log, Continue);
                 ShowFragment(PopoutInfo);
                 pnlPopout.Visibility = ViewStates.Visible;
-                PopoutInfo.Dismissed += (a, b) => RunOnUiThread(() =>
+                EventHandler ocultar = null;
+                ocultar = (a, b) => RunOnUiThread(() =>
                 {
+                    PopoutInfo.Dismissed -= ocultar;
                     pnlPopout.Visibility = ViewStates.Gone;
                     FragmentManager.BeginTransaction().Hide(PopoutInfo).Commit();
                 });
+                PopoutInfo.Dismissed += ocultar;
             });
         }
 
@@ -324,11 +336,14 @@ namespace EscobaDe15.Droid
                 JugadaErronea.MostrarJugadaErronea(CartasMesa, CartaMano, Continue);
                 ShowFragment(JugadaErronea);
                 pnlPopout.Visibility = ViewStates.Visible;
-                JugadaErronea.Dismissed += (a, b) => RunOnUiThread(() =>
+                EventHandler ocultar = null;
+                ocultar = (a, b) => RunOnUiThread(() =>
                 {
+                    JugadaErronea.Dismissed -= ocultar;
                     pnlPopout.Visibility = ViewStates.Gone;
                     FragmentManager.BeginTransaction().Hide(JugadaErronea).Commit();
                 });
+                JugadaErronea.Dismissed += ocultar;
             });
         }
 
@@ -339,11 +354,14 @@ namespace EscobaDe15.Droid
                 CartasRestantes.MostrarCartasRestantes(CartasMesa, CartasRestantesParaJugadorHumano, Continue);
                 ShowFragment(CartasRestantes);
                 pnlPopout.Visibility = ViewStates.Visible;
-                CartasRestantes.Dismissed += (a, b) => RunOnUiThread(() =>
+                EventHandler ocultar = null;
+                ocultar = (a, b) => RunOnUiThread(() =>
                 {
+                    CartasRestantes.Dismissed -= ocultar;
                     pnlPopout.Visibility = ViewStates.Gone;
                     FragmentManager.BeginTransaction().Hide(CartasRestantes).Commit();
                 });
+                CartasRestantes.Dismissed += ocultar;
             });
         }
 
@@ -354,11 +372,14 @@ namespace EscobaDe15.Droid
                 ConfirmacionTirar.ConfirmarTirar(cMano, Positivo, Negativo);
                 ShowFragment(ConfirmacionTirar);
                 pnlPopout.Visibility = ViewStates.Visible;
-                ConfirmacionTirar.Dismissed += (a, b) => RunOnUiThread(() =>
+                EventHandler ocultar = null;
+                ocultar = (a, b) => RunOnUiThread(() =>
                 {
+                    ConfirmacionTirar.Dismissed -= ocultar;
                     pnlPopout.Visibility = ViewStates.Gone;
                     FragmentManager.BeginTransaction().Hide(ConfirmacionTirar).Commit();
                 });
+                ConfirmacionTirar.Dismissed += ocultar;
             });
         }
 
